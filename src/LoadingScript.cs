@@ -13,6 +13,9 @@ public class LoadingScript : MonoBehaviour
 
         if (anim == null)
             return;
+
+        if (AutoStart)
+            InvokeRepeating("StartLoadingAnimation", SecondsToStart, 0);
     }
 
     void Update()
