@@ -68,9 +68,13 @@ public class RuleTests
 		}
 		using (var g = Started(s => s.Get<TimerScript>("Timer").ScoreURL = "http://localhost:" + HighScores.HighScoreService.FreePort() + "/"))
 		{
-			g["Timer"].SendMessage("UpdateScore");
-			Assert.Equal(0, GlobalVariables.GetIntegerValue(16));
 			Assert.Equal(-1, GlobalVariables.GetIntegerValue(15));
+			g.Get<TimerScript>("Timer").ScoreURL = g.scores.Url;
+			g["Timer"].SendMessage("UpdateScore");
+			g.pauseMenu.TurnOn(false);
+			g.Wait(0);
+			Assert.Empty(g.scores.Scores);
+			Assert.Equal(0, GlobalVariables.GetIntegerValue(16));
 		}
 	}
 

@@ -7,7 +7,6 @@ namespace AC
 {
 	public class GVar
 	{
-		public int id;
 		/// <summary>An integer, or a boolean as BoolValue (1 or 0).</summary>
 		public int val;
 		public string textVal = "";
@@ -22,7 +21,7 @@ namespace AC
 		{
 			var vars = KickStarter.Find<RuntimeVariables>().globalVars;
 			if (!vars.TryGetValue(id, out var v))
-				vars[id] = v = new GVar { id = id };
+				vars[id] = v = new GVar();
 			return v;
 		}
 	}

@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		/// <summary>Seconds since the scene began.</summary>
-		public static double time { get; private set; }
+		internal static double time { get; private set; }
 
 		/// <summary>Drops every object and starts the clock, the input and the level anew.</summary>
 		public static void Clear()
