@@ -111,7 +111,7 @@ public static class Program
 			if (g.GetComponent<Renderer>() is Renderer r)
 				parts.Add((r.enabled ? "shown" : "hidden") + (r.sortingOrder != 0 ? ", order " + r.sortingOrder : ""));
 			if (g.GetComponent<Animator>() is Animator a && a.state != null)
-				parts.Add("animation " + a.state + (a.playing ? "" : " (stopped)") + (a.speed != 1 ? ", speed " + a.speed : ""));
+				parts.Add("animation " + a.state + (a.speed != 1 ? ", speed " + a.speed : ""));
 			if (g.GetComponent<TextMesh>() is TextMesh m)
 				parts.Add($"text \"{m.text}\" in #{(int)Math.Round(m.color.r * 255):X2}{(int)Math.Round(m.color.g * 255):X2}{(int)Math.Round(m.color.b * 255):X2}");
 			if (g.GetComponent<Light>() is Light l)

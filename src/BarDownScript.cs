@@ -15,12 +15,13 @@ public class BarDownScript : MonoBehaviour
 	public void PlayAnimation()
 	{
 		if (!anim) return;
+		anim.speed = 1;
 		anim.Play("BarDownAnimation");
 	}
 
 	public void StopAnimation()
 	{
 		if (!anim) return;
-		anim.StopPlayback();
+		anim.speed = 0;
 	}
 }

@@ -120,6 +120,10 @@ public class HelpScript : MonoBehaviour
             rend.enabled = state;
         }
 
+        // Closing the shown help, by a key or a call, returns the game to Normal in the next Update.
+        if (isVisible && !state)
+            isClosing = true;
+
         // isVisible follows state even without a renderer, so pausing still happens.
         isVisible = state;
     }

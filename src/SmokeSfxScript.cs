@@ -15,7 +15,7 @@ public class SmokeSfxScript : MonoBehaviour
 		if ( !animator ) {
 			return;
 		}
-		animator.StopPlayback ();
+		animator.speed = 0;
 	}
 
 	void PlayAnimation ()
@@ -37,6 +37,7 @@ public class SmokeSfxScript : MonoBehaviour
 			return;
 		}
 		
+		animator.speed = 1;
 		animator.Play (AnimationName);
 	}
 }

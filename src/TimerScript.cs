@@ -27,6 +27,9 @@ public class TimerScript : MonoBehaviour
 
 	private int PlayerSessionId = -1;
 
+	/// <summary>The last score request, which quitting waits for.</summary>
+	private IAsyncResult scoreRequest;
+
 	/// <summary>
 	/// The session request is made synchronously, so Start blocks until the service answers or
 	/// fails.
@@ -172,16 +175,19 @@ public class TimerScript : MonoBehaviour
 		HttpWebResponse response = null;
 		HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 		
-		// Any network or HTTP failure is swallowed; the score is simply not sent.
-		try {
-			response = (HttpWebResponse)request.GetResponse();
-		}catch(Exception) {
-			response = null;	
-		}
-		
-		if (response != null) {
-			response.Close();
-		}
+		// Sent without waiting for the answer, so a slow or unreachable service does not hold up the
+		// game. Any network or HTTP failure is swallowed; the score is simply not sent.
+		scoreRequest = request.BeginGetResponse(result => {
+			try {
+				response = (HttpWebResponse)request.EndGetResponse(result);
+			}catch(Exception) {
+				response = null;	
+			}
+			
+			if (response != null) {
+				response.Close();
+			}
+		}, null);
 	}
 
 	public void GetSessionId()
@@ -218,5 +224,8 @@ public class TimerScript : MonoBehaviour
 	private void OnApplicationQuit()
 	{
 		SaveScore();
+		// The game ends here, so the last score is waited for, or it could be lost.
+		if (scoreRequest != null)
+			scoreRequest.AsyncWaitHandle.WaitOne();
 	}
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
 using AC;
 using UnityEngine;
 using Xunit;
@@ -25,6 +28,13 @@ public class JobTests
 	internal static void MoveCamera(GameScene g, float x, float y) => g.camera.lookAtTransform.position = new Vector3(x, y, 0);
 
 	internal static string State(GameScene g, string name) => g.Get<Animator>(name).state;
+
+	/// <summary>The scores the service has received, once there are count of them or two seconds have passed.</summary>
+	internal static HighScores.HighScoreService.Score[] Scores(GameScene g, int count)
+	{
+		SpinWait.SpinUntil(() => g.scores.Scores.Length >= count, TimeSpan.FromSeconds(2));
+		return g.scores.Scores;
+	}
 
 	internal static string Played(GameScene g, string name) => string.Join(",", g.Get<AudioSource>(name).played.Select(c => c.name));
 
@@ -105,6 +115,12 @@ public class JobTests
 		Assert.False(g.Get<Renderer>("HelpPT").enabled);
 		g.Wait(0);
 		Assert.Equal(GameState.Normal, KickStarter.stateHandler.gameState);
+		g["Help"].SendMessage("TurnOnHelp");
+		g.Wait(0);
+		g.Wait(0);
+		g["Help"].SendMessage("TurnOffHelp");
+		g.Wait(0);
+		Assert.Equal(GameState.Normal, KickStarter.stateHandler.gameState);
 	}
 
 	internal static string Page(GameScene g, int page) => ((MenuJournal)g.journalMenu.elements[page]).pages[0].text;
@@ -146,7 +162,15 @@ public class JobTests
 		Assert.Equal("00:00:00", g.Get<TextMesh>("TimerShadow").text);
 		Assert.True(g.Get<Renderer>("TimerText").enabled);
 		g["Timer"].SendMessage("UpdateScore");
-		Assert.Equal(new HighScores.HighScoreService.Score(1, 10, 0, 1), Assert.Single(g.scores.Scores));
+		Assert.Equal(new HighScores.HighScoreService.Score(1, 10, 0, 1), Assert.Single(Scores(g, 1)));
+		// A service that takes the request and never answers does not hold up the game.
+		var silent = TcpListener.Create(0);
+		silent.Start();
+		g.Get<TimerScript>("Timer").ScoreURL = "http://localhost:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/";
+		var watch = Stopwatch.StartNew();
+		g["Timer"].SendMessage("UpdateScore");
+		Assert.True(watch.Elapsed < TimeSpan.FromSeconds(2), "the score held the game up " + watch.Elapsed);
+		silent.Stop();
 	}
 
 	[Fact]
@@ -162,7 +186,10 @@ public class JobTests
 		Assert.Equal("BarDownAnimation", State(g, "BarDown"));
 		g["Cutscene"].SendMessage("VisibilityOff");
 		Assert.False(g.Get<Renderer>("Cutscene").enabled);
-		Assert.False(g.Get<Animator>("BarUp").playing || g.Get<Animator>("BarDown").playing);
+		Assert.Equal((0f, 0f), (g.Get<Animator>("BarUp").speed, g.Get<Animator>("BarDown").speed));
+		Input.PressKey();
+		g.Wait(0);
+		Assert.Equal((1f, 1f), (g.Get<Animator>("BarUp").speed, g.Get<Animator>("BarDown").speed));
 	}
 
 	[Fact]
@@ -363,7 +390,9 @@ public class JobTests
 		g["SmokeSfx"].SendMessage("PlayAnimation");
 		Assert.Matches("^SmokeSfx[1-4]$", State(g, "SmokeSfx"));
 		g["SmokeSfx"].SendMessage("StopAnimation");
-		Assert.False(g.Get<Animator>("SmokeSfx").playing);
+		Assert.Equal(0f, g.Get<Animator>("SmokeSfx").speed);
+		g["SmokeSfx"].SendMessage("PlayAnimation");
+		Assert.Equal(1f, g.Get<Animator>("SmokeSfx").speed);
 	}
 
 	[Fact]

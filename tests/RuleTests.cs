@@ -59,12 +59,12 @@ public class RuleTests
 		{
 			g.pauseMenu.TurnOn(false);
 			g.Wait(0.5f);
-			Assert.Single(g.scores.Scores);
+			Assert.Single(Scores(g, 1));
 			g.pauseMenu.TurnOff(false);
 			g.Wait(0);
 			g.pauseMenu.TurnOn(false);
 			g.Wait(0);
-			Assert.Equal(2, g.scores.Scores.Length);
+			Assert.Equal(2, Scores(g, 2).Length);
 		}
 		using (var g = Started(s => s.Get<TimerScript>("Timer").ScoreURL = "http://localhost:" + HighScores.HighScoreService.FreePort() + "/"))
 		{
@@ -73,7 +73,7 @@ public class RuleTests
 			g["Timer"].SendMessage("UpdateScore");
 			g.pauseMenu.TurnOn(false);
 			g.Wait(0);
-			Assert.Empty(g.scores.Scores);
+			Assert.Empty(Scores(g, 1));
 			Assert.Equal(0, GlobalVariables.GetIntegerValue(16));
 		}
 	}

@@ -11,18 +11,14 @@ namespace UnityEngine
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		/// <summary>Every state played, in order.</summary>
 		public readonly List<string> played = new List<string>();
-		public bool playing { get; private set; }
 
 		/// <summary>The state last played.</summary>
 		public string state => played.LastOrDefault();
 
-		public void Play(string stateName)
-		{
-			played.Add(stateName);
-			playing = true;
-		}
+		public void Play(string stateName) => played.Add(stateName);
 
-		public void StopPlayback() => playing = false;
+		/// <summary>Ends the recorder's playback mode, which this stand-in has none of; the state plays on.</summary>
+		public void StopPlayback() { }
 
 		public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
 
