@@ -1,9 +1,9 @@
 using AC;
 using UnityEngine;
 using Xunit;
-using static JobTests;
+using static FeatureTests;
 
-/// <summary>The rules and branches the jobs rest on, related cases together.</summary>
+/// <summary>The rules and branches the features rest on, related cases together.</summary>
 public class RuleTests
 {
 	[Fact]

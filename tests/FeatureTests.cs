@@ -10,8 +10,8 @@ using Xunit;
 // The scene, the engine's clock and AC's options are one for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of shared/PLAN.md, run in the example's scene as the game runs it.</summary>
-public class JobTests
+/// <summary>One test for each feature of the game, run in the example's scene as the game runs it.</summary>
+public class FeatureTests
 {
 	public const string Hint0 = "I need to find a canvas and something to draw with.";
 	public const string Hint2 = "How can I make the janitor open that window?";
