@@ -225,8 +225,7 @@ public class JournalScript : MonoBehaviour
 				{
 					if ((jEl.ID == elementID) && (jEl is MenuJournal))
 					{
-						MenuJournal jElement = (MenuJournal) jEl;
-						return jElement;
+						return (MenuJournal) jEl;
 					}
 				}
 			}
