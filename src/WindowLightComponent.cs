@@ -91,104 +91,104 @@ public class WindowLightComponent : MonoBehaviour
 
 	private void SetLightIntensities()
 	{
-		float PosLeft = 0.0f;
-		float PosRight = 0.0f;
+		float IntensityLeft = 0.0f;
+		float IntensityRight = 0.0f;
 		
 		// Positive DistX means the player is right of the window; DistY is positive when the
 		// player is below it.
 		float DistX = Player.transform.position.x - gameObject.transform.position.x;
 		float DistY = gameObject.transform.position.y - Player.transform.position.y;
 		
-		float LightX = OriginalLeftLightIntensity / 2f;
-		float LightZ = OriginalRightLightIntensity / 2f;
+		float HalfIntensityLeft = OriginalLeftLightIntensity / 2f;
+		float HalfIntensityRight = OriginalRightLightIntensity / 2f;
 		
 		// Band edges are 40% and 20% of maxDistanceX. Example: with 10 they are 4 and 2, giving
 		// the bands [4,∞), [2,4), [0,2), [-2,0), [-4,-2) and below -4.
-		float HalfDistLightX = maxDistanceX * 0.4f;
-		float HalfDistLightZ = maxDistanceX * 0.2f;
+		float OuterEdge = maxDistanceX * 0.4f;
+		float InnerEdge = maxDistanceX * 0.2f;
 		
-		float DistLightX = 0.0f;
-		float DistLightZ = 0.0f;
-		float DistLightY = 0.0f;
-		float Divider = 0.0f;
+		float ChangeLeft = 0.0f;
+		float ChangeRight = 0.0f;
+		float ChangeVertical = 0.0f;
+		float Factor = 0.0f;
 		
-		// The outer bands divide by maxDistanceX - HalfDistLightX, and the inner ones by
-		// HalfDistLightZ; these become zero when maxDistanceX is 0.
-		if (DistX >= HalfDistLightX)
+		// The outer bands divide by maxDistanceX - OuterEdge, and the inner ones by
+		// InnerEdge; these become zero when maxDistanceX is 0.
+		if (DistX >= OuterEdge)
 		{
-			Divider = LightX;
-			DistLightX = ((DistX - HalfDistLightX) * Divider) / (maxDistanceX - HalfDistLightX);
-			PosLeft = OriginalLeftLightIntensity - DistLightX;
+			Factor = HalfIntensityLeft;
+			ChangeLeft = ((DistX - OuterEdge) * Factor) / (maxDistanceX - OuterEdge);
+			IntensityLeft = OriginalLeftLightIntensity - ChangeLeft;
 			
-			Divider = LightZ;
-			DistLightZ = ((DistX - HalfDistLightX) * (Divider * 1.5f)) / (maxDistanceX - HalfDistLightX);
-			PosRight = (LightZ * 1.5f) - DistLightZ;
+			Factor = HalfIntensityRight;
+			ChangeRight = ((DistX - OuterEdge) * (Factor * 1.5f)) / (maxDistanceX - OuterEdge);
+			IntensityRight = (HalfIntensityRight * 1.5f) - ChangeRight;
 		}
-		else if (DistX >= HalfDistLightZ && DistX < HalfDistLightX)
+		else if (DistX >= InnerEdge && DistX < OuterEdge)
 		{
-			Divider = LightX;
-			DistLightX = ((DistX - HalfDistLightZ) * Divider) / (HalfDistLightX - HalfDistLightZ);
-			PosLeft = LightX + DistLightX;
+			Factor = HalfIntensityLeft;
+			ChangeLeft = ((DistX - InnerEdge) * Factor) / (OuterEdge - InnerEdge);
+			IntensityLeft = HalfIntensityLeft + ChangeLeft;
 			
-			Divider = LightZ / 2f;
-			DistLightZ = ((DistX - HalfDistLightZ) * Divider) / (HalfDistLightX - HalfDistLightZ);
-			PosRight = LightZ + DistLightZ;
+			Factor = HalfIntensityRight / 2f;
+			ChangeRight = ((DistX - InnerEdge) * Factor) / (OuterEdge - InnerEdge);
+			IntensityRight = HalfIntensityRight + ChangeRight;
 		}
-		else if (DistX >= 0.0f && DistX < HalfDistLightZ)
+		else if (DistX >= 0.0f && DistX < InnerEdge)
 		{
-			Divider = LightX;
+			Factor = HalfIntensityLeft;
 			// Example with intensity 6 and maxDistanceX 10: at DistX 1 the left light is 6 -
 			// (1*3)/2 = 4.5.
-			DistLightX = (DistX * Divider) / HalfDistLightZ;
-			PosLeft = OriginalLeftLightIntensity - DistLightX;
+			ChangeLeft = (DistX * Factor) / InnerEdge;
+			IntensityLeft = OriginalLeftLightIntensity - ChangeLeft;
 			
-			Divider = LightZ;
-			DistLightZ = (DistX * Divider) / HalfDistLightZ;
-			PosRight = OriginalRightLightIntensity - DistLightZ;
+			Factor = HalfIntensityRight;
+			ChangeRight = (DistX * Factor) / InnerEdge;
+			IntensityRight = OriginalRightLightIntensity - ChangeRight;
 		}
-		else if (DistX < 0.0f && DistX >= -HalfDistLightZ)
+		else if (DistX < 0.0f && DistX >= -InnerEdge)
 		{
-			Divider = LightX;
-			DistLightX = (DistX * Divider) / HalfDistLightZ;
-			PosLeft = OriginalLeftLightIntensity + DistLightX;
+			Factor = HalfIntensityLeft;
+			ChangeLeft = (DistX * Factor) / InnerEdge;
+			IntensityLeft = OriginalLeftLightIntensity + ChangeLeft;
 			
-			Divider = LightZ;
-			DistLightZ = (DistX * Divider) / HalfDistLightZ;
-			PosRight = OriginalRightLightIntensity + DistLightZ;
+			Factor = HalfIntensityRight;
+			ChangeRight = (DistX * Factor) / InnerEdge;
+			IntensityRight = OriginalRightLightIntensity + ChangeRight;
 		}
-		else if (DistX < -HalfDistLightZ && DistX >= -HalfDistLightX)
+		else if (DistX < -InnerEdge && DistX >= -OuterEdge)
 		{
-			Divider = LightX / 2f;
-			DistLightX = ((DistX + HalfDistLightZ) * Divider) / (HalfDistLightX - HalfDistLightZ);
+			Factor = HalfIntensityLeft / 2f;
+			ChangeLeft = ((DistX + InnerEdge) * Factor) / (OuterEdge - InnerEdge);
 			// Light1 decides whether the left light rises or falls in this band and whether both
 			// lights go to 0 in the outermost left band.
-			PosLeft = Light1 ? LightX - DistLightX : LightX + DistLightX;
+			IntensityLeft = Light1 ? HalfIntensityLeft - ChangeLeft : HalfIntensityLeft + ChangeLeft;
 			
-			Divider = Light1 ? LightZ : LightZ / 2f;
-			DistLightZ = ((DistX + HalfDistLightZ) * Divider) / (HalfDistLightX - HalfDistLightZ);
-			PosRight = Light1 ? LightZ - DistLightZ : LightZ + DistLightZ;
+			Factor = Light1 ? HalfIntensityRight : HalfIntensityRight / 2f;
+			ChangeRight = ((DistX + InnerEdge) * Factor) / (OuterEdge - InnerEdge);
+			IntensityRight = Light1 ? HalfIntensityRight - ChangeRight : HalfIntensityRight + ChangeRight;
 		}
 		else 
 		{
-			Divider = Light1 ? LightX * 1.5f : 0.0f;
-			DistLightX = ((DistX + HalfDistLightX) * Divider) / (maxDistanceX - HalfDistLightX);
-			PosLeft = Light1 ? (LightX * 1.5f) + DistLightX : 0.0f;
+			Factor = Light1 ? HalfIntensityLeft * 1.5f : 0.0f;
+			ChangeLeft = ((DistX + OuterEdge) * Factor) / (maxDistanceX - OuterEdge);
+			IntensityLeft = Light1 ? (HalfIntensityLeft * 1.5f) + ChangeLeft : 0.0f;
 			
-			Divider = LightZ;
-			DistLightZ = ((DistX + HalfDistLightX) * Divider) / (maxDistanceX - HalfDistLightX);
-			PosRight = Light1 ? OriginalRightLightIntensity + DistLightZ : 0.0f;
+			Factor = HalfIntensityRight;
+			ChangeRight = ((DistX + OuterEdge) * Factor) / (maxDistanceX - OuterEdge);
+			IntensityRight = Light1 ? OriginalRightLightIntensity + ChangeRight : 0.0f;
 		}
 		
 		// The vertical term subtracts the full base intensity per maxDistanceY. Example: DistY 5
 		// with maxDistanceY 5 takes 6 off, and nothing clamps the result.
-		DistLightY = (DistY * OriginalLeftLightIntensity) / maxDistanceY;
-		PosLeft -= DistLightY;
+		ChangeVertical = (DistY * OriginalLeftLightIntensity) / maxDistanceY;
+		IntensityLeft -= ChangeVertical;
 		
-		DistLightY = (DistY * OriginalRightLightIntensity) / maxDistanceY;
-		PosRight -= DistLightY;
+		ChangeVertical = (DistY * OriginalRightLightIntensity) / maxDistanceY;
+		IntensityRight -= ChangeVertical;
 		
-		LightObjectLeft.intensity = PosLeft;
-		LightObjectRight.intensity = PosRight;
+		LightObjectLeft.intensity = IntensityLeft;
+		LightObjectRight.intensity = IntensityRight;
 	}
 
 	/// <summary>
